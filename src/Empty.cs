@@ -1,0 +1,4 @@
+/// <summary>
+/// Marker blueprint for an unbuilt tile.
+/// </summary>
+public class Empty : Blueprint { }

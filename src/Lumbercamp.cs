@@ -1,0 +1,4 @@
+/// <summary>
+/// Marker blueprint; behaviour comes from Blueprint.
+/// </summary>
+public class Lumbercamp : Blueprint { }
