@@ -141,6 +141,18 @@ public class GameFlow : MonoBehaviour {
 			player.startingHex.owner = player;
 		}
 
+		// Land type of each starting hex
+		foreach (Player player in players) {
+			startingHexInteraction.StartInteraction(player);
+
+			while (!startingHexInteraction.IsFinished()) {
+				yield return null;
+			}
+
+			player.startingHex.fillLandType = startingHexInteraction.GetValue();
+			startingHexInteraction.EndInteraction();
+		}
+
 		bool playerWon = false;
 		// Nothing sets playerWon, so the turn loop keeps running until the object is destroyed.
 		while (!playerWon) {

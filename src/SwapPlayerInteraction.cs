@@ -21,8 +21,8 @@ public class SwapPlayerInteraction : PlayerInteraction {
 	}
 
 	public override bool IsFinished() {
-		// Relies on Timer converting to bool, presumably true once swapDuration has elapsed.
-		return timer;
+		// Timer tests true while it runs, so the swap finishes once swapDuration has elapsed.
+		return !timer;
 	}
 
 }

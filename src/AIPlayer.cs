@@ -1,0 +1,4 @@
+/// <summary>
+/// Marker subclass for a computer player.
+/// </summary>
+public class AIPlayer : Player { }
