@@ -72,7 +72,7 @@ public static class Commands {
 					break;
 			}
 		}
-		catch (ArgumentException e) {
+		catch (Exception e) {
 			output.WriteLine(e.Message);
 			Host.Step();
 		}
