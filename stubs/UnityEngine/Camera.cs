@@ -80,10 +80,6 @@ namespace UnityEngine {
 			this.origin = origin;
 			this.direction = direction.normalized;
 		}
-
-		public Vector3 GetPoint(float distance) {
-			return origin + direction * distance;
-		}
 	}
 
 	public struct RaycastHit {
@@ -134,7 +130,7 @@ namespace UnityEngine {
 						far = Mathf.Min(far, Mathf.Max(t1, t2));
 					}
 					if (near <= far && near < hitInfo.distance) {
-						hitInfo = new RaycastHit { point = ray.GetPoint(near), distance = near };
+						hitInfo = new RaycastHit { point = ray.origin + ray.direction * near, distance = near };
 					}
 				}
 			}
@@ -147,7 +143,7 @@ namespace UnityEngine {
 	}
 
 	public enum KeyCode {
-		None, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow, LeftShift, RightShift
+		None, Return, UpArrow, DownArrow, RightArrow, LeftArrow, LeftShift, RightShift
 	}
 
 	/// <summary>
