@@ -40,7 +40,7 @@ public class MeshBuilder {
     }
 
     public void AddQuad(Vector3 a, Vector3 b, Vector3 c, Vector3 d) {
-        AddQuad(a, b, c, d, Vector2.zero, Vector2.left, Vector2.up, Vector2.one);
+        AddQuad(a, b, c, d, Vector2.zero, Vector2.right, Vector2.one, Vector2.up);
     }
 
     /// <summary>

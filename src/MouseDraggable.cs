@@ -20,11 +20,13 @@ public class MouseDraggable : MonoBehaviour {
             // from the last position before the press.
             Vector3 mousePosition       = cached ? cachedMousePosition : previousMousePosition;
             cached = false;
-            Vector3 previousTouchWorld  = GetTouchLocation(mousePosition);
-            Vector3 currentTouchWorld   = GetTouchLocation(Input.mousePosition);
-            Vector3 difference          = currentTouchWorld - previousTouchWorld;
-            // Moves opposite to the pointer's travel across the table.
-            transform.position -= difference;
+            Vector3? previousTouchWorld = GetTouchLocation(mousePosition);
+            Vector3? currentTouchWorld  = GetTouchLocation(Input.mousePosition);
+            // Moves opposite to the pointer's travel across the table; a miss of either ray moves nothing.
+            if (previousTouchWorld.HasValue && currentTouchWorld.HasValue) {
+                Vector3 difference      = currentTouchWorld.Value - previousTouchWorld.Value;
+                transform.position -= difference;
+            }
         }
         else {
             mouseTime       = new Timer(0f);
@@ -35,15 +37,15 @@ public class MouseDraggable : MonoBehaviour {
         previousMousePosition = Input.mousePosition;
     }
 
-    public Vector3 GetTouchLocation(Vector3 mousePosition) {
+    public Vector3? GetTouchLocation(Vector3 mousePosition) {
         Ray ray         = Camera.main.ScreenPointToRay(mousePosition);
         RaycastHit hit;
-        // Only colliders on the "Table" layer are hit; a miss returns Vector3.zero.
+        // Only colliders on the "Table" layer are hit; a miss returns null.
         if (Physics.Raycast(ray, out hit, Mathf.Infinity, (1 << LayerMask.NameToLayer("Table")))) {
             return hit.point;
         }
         else {
-            return Vector3.zero;
+            return null;
         }
     }
 }

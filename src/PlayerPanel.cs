@@ -9,7 +9,9 @@ public class PlayerPanel : MonoBehaviour {
     /// children are skipped.
     /// </summary>
     public void Load() {
-        foreach (Transform child in transform) {
+        // Walks backwards so indices stay valid while destroying.
+        for (int i = transform.childCount - 1; i >= 0; i--) {
+            Transform child = transform.GetChild(i);
             // Destroy is not allowed outside play mode, so the editor path destroys immediately.
             if (Application.isPlaying) {
                 Destroy(child.gameObject);

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules that the jobs rest on: the world's layout, taps, blueprints and costs.
+/// The rules that the jobs rest on: the world's layout, taps, blueprints and costs; a quad's UVs and a drag.
 /// </summary>
 public class RulesTests {
 
@@ -78,5 +78,33 @@ public class RulesTests {
 		Assert.False(ResourceSet.ZERO.IsStrongPositive());
 		Assert.False(new ResourceSet { wood = 2, food = -1 }.IsStrongPositive());
 		Assert.True(new ResourceSet { gemstones = 1 }.IsStrongPositive());
+	}
+
+	[Fact]
+	public void AQuadMapsItsCornersToTheTexturesCornersInOrder() {
+		MeshBuilder builder = new MeshBuilder();
+		builder.AddQuad(Vector3.zero, new Vector3(1, 0, 0), new Vector3(1, 1, 0), new Vector3(0, 1, 0));
+		Assert.Equal(new[] { Vector2.zero, new Vector2(1, 0), Vector2.one, new Vector2(0, 1) }, builder.GenerateMesh().uv);
+	}
+
+	[Fact]
+	public void ADragMovesAgainstThePointerOnTheTableAndNotAtAllOffIt() {
+		Play.NewGame();
+		GameObject table = new GameObject("Table");
+		table.layer = LayerMask.NameToLayer("Table");
+		table.AddComponent<BoxCollider>().size = new Vector3(4, 0.1f, 4);
+		Transform dragged = new GameObject("Dragged").AddComponent<MouseDraggable>().transform;
+
+		Drag(Vector3.zero, false);
+		Drag(new Vector3(1, 0, 0), true);
+		Assert.Equal(-1f, dragged.position.x, 3);
+		// The pointer leaves the table.
+		Drag(new Vector3(9, 0, 0), true);
+		Assert.Equal(-1f, dragged.position.x, 3);
+	}
+
+	private static void Drag(Vector3 pointerAt, bool held) {
+		Host.SetInput(new KeyCode[0], new KeyCode[0], Camera.main.WorldToScreenPoint(pointerAt), held, false);
+		Host.Step();
 	}
 }
