@@ -20,7 +20,7 @@ public class ArrangeChildren : MonoBehaviour {
         else {
             for (int i = 0; i < children; ++i) {
                 Transform child = transform.GetChild(i);
-                float angle = (float)i / (float)children * Mathf.PI * 2;
+                float angle = (float)i / children * Mathf.PI * 2;
                 Vector3 positionNormalized = new Vector3(Mathf.Sin(angle), 0, Mathf.Cos(angle));
                 Vector3 position = positionNormalized * circleRadius;
                 // Each child faces the centre.

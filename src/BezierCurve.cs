@@ -44,8 +44,7 @@ public class BezierCurve {
         Vector3 vd  = Vector3.Lerp(va, vb, t);
         Vector3 ve  = Vector3.Lerp(vb, vc, t);
 
-        Vector3 vf  = Vector3.Lerp(vd, ve, t);
-        return vf;
+        return Vector3.Lerp(vd, ve, t);
     }
 
     /// <summary>
@@ -63,7 +62,7 @@ public class BezierCurve {
         DirectionVector3[] list = new DirectionVector3[count];
         for (int i = 0; i < count; ++i) {
             // Evenly spaced with both ends included: for count 5, t is 0, 0.25, 0.5, 0.75, 1.
-            float t = (float)i / (float)(count - 1);
+            float t = (float)i / (count - 1);
             Vector3 position    = Evaluate(t);
             Vector3 direction   = EvaluateDirection(t);
             list[i] = new DirectionVector3(position, direction);

@@ -25,8 +25,7 @@ public class ScrollRectExtension : ScrollRect
     Vector2 GetCurrentPosition()
     {
         var pos = -content.localPosition;
-        var delta = new Vector2(pos.x, pos.y) + viewport.rect.center;
-        return delta;
+        return new Vector2(pos.x, pos.y) + viewport.rect.center;
     }
 
     /// <summary>
@@ -37,7 +36,6 @@ public class ScrollRectExtension : ScrollRect
     {
         var curPos = GetCurrentPosition();
         var dif = position - curPos;
-        var content = this.content;
         content.localPosition = content.localPosition - new Vector3(dif.x, dif.y, 0);
     }
 
@@ -48,8 +46,7 @@ public class ScrollRectExtension : ScrollRect
     {
         var child = content.GetChild(childIndex) as RectTransform;
         var pos = content.InverseTransformPoint(child.TransformPoint(child.rect.center));
-        var delta = new Vector2(pos.x, pos.y);
-        return delta;
+        return new Vector2(pos.x, pos.y);
     }
 
     /// <summary>
