@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Mathf = UnityEngine.Mathf;
 
 /// <summary>
 /// Vertices are never shared: each triangle or quad adds its own, so seams between them stay hard.

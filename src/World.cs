@@ -130,7 +130,7 @@ public class World : MonoBehaviour
             foreach (var otherHex in hexes) {
                 var dist = hex.coordinate.Distance(otherHex.coordinate);
                 if (Mathf.Approximately(dist, 1f)) {
-                    for (int i = 0; i < 6; i++) {
+                    for (int i = 0; i < AxialCoordinate.directions.Length; i++) {
                         var direction = AxialCoordinate.directions[i];
                         var diff = otherHex.coordinate - hex.coordinate;
                         if (diff == direction) {
