@@ -22,7 +22,7 @@ public abstract class Blueprint : MonoBehaviour {
 	/// Runs every frame, so the hex land type keeps following the description after any change.
 	/// </summary>
 	protected void LateUpdate() {
-		// setting the land type after it has been rendererd
+		// setting the land type after it has been rendered
 		// so that neighbor hexes can hook into the land type to render relations
 		if (description != null && description.landType != LandType.NONE) {
 			hex.fillLandType = description.landType;

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of the game's flow, played through the example's scene.
+/// One test for each step of the game's flow, played through the example's scene.
 /// </summary>
 public class GameFlowTests {
 

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules that the jobs rest on: the world's layout, taps, blueprints and costs; a quad's UVs and a drag.
+/// The rules the game rests on: the world's layout, taps, blueprints and costs; a quad's UVs and a drag.
 /// </summary>
 public class RulesTests {
 
